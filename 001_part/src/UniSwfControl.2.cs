@@ -26,6 +26,7 @@ public partial class UniSwfControl : MonoBehaviour {
 			MainMC.getChildByName<MovieClip>("btn_b").addEventListener(MouseEvent.MOUSE_UP, volverRank);
 			MainMC.getChildByName<MovieClip>("btn_b").getChildByName<TextField>("texto").text=Textos.BACK;
 			MainMC.getChildByName<MovieClip>("scoreList").getChildByName<MovieClip>("U1").getChildByName<MovieClip>("nombreUsuario").getChildByName<TextField>("texto").text=Textos.LOADING;
+			GOOGLE.pideScores(this,8);
 
 			eventosAgregados=true;
 			MainMC.play();
@@ -324,6 +325,8 @@ public partial class UniSwfControl : MonoBehaviour {
 		// Audio and time are frozen only while a video plays; ADMOB is handed this object with the
 		// type so it can resume afterwards.
 		if(ADMOB.estaListoVideo()){
+			volumenVideo=AudioListener.volume;
+			escalaVideo=Time.timeScale;
 			AudioListener.volume=0;
 			Time.timeScale=0f;
 			ADMOB.playVideo(this,tipo);

@@ -435,7 +435,7 @@ public partial class UniSwfControl : MonoBehaviour
         PlayerPrefs.SetInt("COINS", numextra);
     }
 
-    void llamarAbout()
+    void llamarAbout(CEvent e)
     {
         stage.addChild(aboutMC);
         aboutMC.getChildByName<MovieClip>("aboutAux").gotoAndPlay("animINI");

@@ -66,6 +66,7 @@ public partial class UniSwfControl : MonoBehaviour {
             MainMC.getChildByName<MovieClip>("faltanCoins").visible = true;
             MainMC.getChildByName<MovieClip>("faltanCoins").x = 0;
             MainMC.getChildByName<MovieClip>("faltanCoins").getChildByName<MovieClip>("descripcionItem").getChildByName<TextField>("texto").text = Textos.CONECTING_APPSTORE;
+            INAPP.comprar(this, elpackqueSirve);
         }
     }
 
