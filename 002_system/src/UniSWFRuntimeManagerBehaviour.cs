@@ -36,9 +36,11 @@ public static UniSWFRuntimeManagerBehaviour instance{
         if (FindObjectsOfType(typeof(UniSWFRuntimeManagerBehaviour)).Length > 1) {
             Debug.LogError("Multiple UniSWFRuntimeManagerBehaviour's detected");
         }
+        Font.textureRebuilt += OnFontTextureRebuilt;
     }
 
     public void OnDestroy() {
+        Font.textureRebuilt -= OnFontTextureRebuilt;
     }
 
     public void internalOnNewScenePrepareSwfLoad() {
