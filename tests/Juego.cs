@@ -19,6 +19,8 @@ static class Juego
         GOOGLE.scores.Clear();
         INAPP.pagar = false;
         ADMOB.videoListo = true;
+        ADMOB.banner = ADMOB.offerWall = GOOGLE.logros = false;
+        GOOGLE.tablero = 0;
         Application.loadedLevelName = null;
         AudioListener.volume = 1;
         Time.timeScale = 1;

@@ -73,7 +73,6 @@ public class RewardsTests
     public void LasMonedasAbrenElMuroDeOfertas()
     {
         Empezar();
-        ADMOB.offerWall = false;
         Toca("MAIN/coins");
         Assert.True(ADMOB.offerWall);
     }
