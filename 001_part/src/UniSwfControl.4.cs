@@ -206,7 +206,6 @@ public partial class UniSwfControl : MonoBehaviour {
 	/// </summary>
 	private void store(CEvent e){
 		tiposhop=1;
-		accion=3;
 		if(estadoQuick==2){
 			GameObject.Find("selectSound").GetComponent<AudioSource>().Play();
 			stage.removeChild(quickPlayMC);
@@ -217,6 +216,7 @@ public partial class UniSwfControl : MonoBehaviour {
 			quitaStats();
 			eventosAgregados=false;
 			siguienteAccion=2;
+			accion=3;
 			MainMC.gotoAndPlay("wmapStop");
 		}else{
 			siguienteAccion=0;
