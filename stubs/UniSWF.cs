@@ -101,8 +101,8 @@ namespace pumpkin.display
             return hijo as T;
         }
 
-        // This object's children and theirs, in display order.
         public IEnumerable<DisplayObject> children { get { return hijos.ToArray(); } }
+        // This object's children and theirs, in display order.
         public IEnumerable<DisplayObject> todos() { return children.SelectMany(h => new[] { h }.Concat(h is Sprite ? ((Sprite)h).todos() : new DisplayObject[0])); }
     }
 
