@@ -208,12 +208,18 @@ namespace UnityEngine
     {
         public static string loadedLevelName;
         internal static bool cerrada;
+        // The level asked for, loaded when the current frame finishes.
+        internal static string pedido;
         static List<string> niveles = new List<string>();
+
+        public static void LoadLevel(string name) { pedido = name; }
 
         // The new level holds only what was kept; the kept scripts then hear of the load. Levels are
         // numbered in the order first loaded, as there are no build settings.
-        public static void LoadLevel(string name)
+        internal static void Cargar()
         {
+            string name = pedido;
+            pedido = null;
             loadedLevelName = name;
             if (!niveles.Contains(name)) niveles.Add(name);
             foreach (GameObject g in Host.objetos.Where(g => !g.guardado).ToArray()) Object.Destroy(g);
@@ -252,6 +258,7 @@ namespace UnityEngine
                 pendientes.Remove(p);
                 if (p.Item1) Mensaje(p.Item1, p.Item2);
             }
+            if (Application.pedido != null) Application.Cargar();
         }
 
         // A new world, as when the game is started again: no objects, no pending calls.
@@ -259,6 +266,7 @@ namespace UnityEngine
         {
             foreach (GameObject g in objetos.ToArray()) Object.Destroy(g);
             pendientes.Clear();
+            Application.pedido = null;
             tiempo = 0;
         }
     }

@@ -47,13 +47,13 @@ public class QuickPlayTests
     }
 
     [Fact]
-    public void JugarCargaLaCancion()
+    public void JugarTrasAbrirOtraCancionCargaLaUltima()
     {
         AbrirQuickPlay();
-        Toca(Lista + "/p3/s2/t2/fondo", "QUICKPLAY/info/playb");
+        Toca(Lista + "/p3/s2/t2/fondo", "QUICKPLAY/btn_11", Lista + "/p7/s3/t2/fondo", "QUICKPLAY/info/playb");
         Assert.Equal("GuitarraControl", Application.loadedLevelName);
         Assert.True(staticVars.jugando);
-        Assert.Equal(8, staticVars.numCancion);
+        Assert.Equal(21, staticVars.numCancion);
     }
 
     [Fact]

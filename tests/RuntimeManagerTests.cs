@@ -19,6 +19,7 @@ public class RuntimeManagerTests
         UniSWFRuntimeManagerBehaviour.instance._dev_unloadUnusedSwfAssets = true;
         new MovieClip("a/uno.swf:A");
         Application.LoadLevel("otra");
+        Program.Frames(1);
         if (compartido) new GameObject().AddComponent<UniSWFSharedAssetManagerBehaviour>();
         new MovieClip("a/dos.swf:B");
         Assert.Equal(!compartido, Registrado("uniSWF unloaded 1 swf assets"));
@@ -38,6 +39,7 @@ public class RuntimeManagerTests
         new MovieClip("a/dos.swf:B");
         new MovieClip("a/tres.swf:C");
         Application.LoadLevel("otra");
+        Program.Frames(1);
         Assert.True(Registrado("uniSWF found 2 un-used swf assets"));
         Assert.Equal(3, MovieClipPlayer.cache.Count);
     }
