@@ -82,6 +82,8 @@ public class StoreTests
         Assert.True(GameObject.Find("piel2").GetComponent<MeshRenderer>().enabled);
         Toca("MAIN/mapa2");
         Assert.Equal(staticVars.nombreCanciones[4], Texto("MAIN/btn_x/s1/t2"));
+        Toca("MAIN/upgrades", "MAIN/btn_11");
+        Assert.Equal("enWmap", Etiqueta());
     }
 
     // mensajeCoins picks the smallest pack that covers the shortfall; here guitar 13 costs 60000.

@@ -218,7 +218,7 @@ public partial class UniSwfControl : MonoBehaviour {
 			siguienteAccion=2;
 			accion=3;
 			MainMC.gotoAndPlay("wmapStop");
-		}else{
+		}else if(MainMC.currentFrameLabel=="enMain"){
 			siguienteAccion=0;
 			salirMain(3);
 		}
