@@ -2,8 +2,11 @@
 // name, runs frames, and reads taps and drags from standard input:
 //   tap PATH           press, release and click on that clip
 //   drag PATH DX DY    press there, move the pointer by DX, DY pixels over some frames, release
+//   score NAME N       report a score to the GOOGLE stand-in, as the game does after a song
+//   end                the song is over: the menu scene loads again and is built as at the start
 // PATH is a stage child's name, then child names, joined by / (MAIN/btn_4). After each line it
-// runs frames for a second and prints the texts of the visible text fields on the stage.
+// runs frames for a second and prints MAIN's frame label, the stage's children and the texts of
+// the visible text fields on the stage, or what a level load was handed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +17,9 @@ using pumpkin.text;
 
 public static class Program
 {
+    // The menu's own scene, as there are no build settings.
+    const string Menu = "Menu";
+
     public static void Main()
     {
         Escena();
@@ -24,9 +30,13 @@ public static class Program
             string[] p = linea.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (p.Length == 0) continue;
             Console.WriteLine("> " + linea);
-            if (p[0] == "tap" && p.Length == 2) Tap(p[1]);
+            if (p[0] == "end") Fin();
+            else if (p[0] == "score" && p.Length == 3) GOOGLE.reportaScore(p[1], int.Parse(p[2]));
+            else if ((p[0] == "tap" && p.Length == 2 || p[0] == "drag" && p.Length == 4) && !EnElEscenario(p[1].Split('/')[0]))
+                Console.WriteLine("not on the stage: " + p[1].Split('/')[0]);
+            else if (p[0] == "tap" && p.Length == 2) Tap(p[1]);
             else if (p[0] == "drag" && p.Length == 4) Drag(p[1], float.Parse(p[2]), float.Parse(p[3]));
-            else Console.WriteLine("use: tap PATH | drag PATH DX DY");
+            else Console.WriteLine("use: tap PATH | drag PATH DX DY | score NAME N | end");
             Frames(30);
             Imprimir();
         }
@@ -50,6 +60,19 @@ public static class Program
         UniSwfControl control = new GameObject("UniSwfControl").AddComponent<UniSwfControl>();
         Frames(30);
         return control;
+    }
+
+    static void Fin()
+    {
+        Application.LoadLevel(Menu);
+        Frames(1);
+        Escena();
+    }
+
+    // The stage is gone with the menu's scene.
+    static bool EnElEscenario(string nombre)
+    {
+        return MovieClipOverlayCameraBehaviour.instance && MovieClipOverlayCameraBehaviour.instance.stage.children.Any(c => c.name == nombre);
     }
 
     public static void Frames(int n)
@@ -103,10 +126,13 @@ public static class Program
 
     static void Imprimir()
     {
-        if (Application.loadedLevelName != null) Console.WriteLine("[level " + Application.loadedLevelName + " loaded]");
+        if (Application.loadedLevelName != null && Application.loadedLevelName != Menu)
+            Console.WriteLine("[level " + Application.loadedLevelName + " loaded: song " + staticVars.numCancion + " (" + staticVars.nombreCanciones[staticVars.numCancion]
+                + "), " + staticVars.tipoPlay + ", difficulty " + staticVars.dificultad + "]");
         else
         {
-            Console.WriteLine("[MAIN at " + ((MovieClip)Buscar("MAIN")).currentFrameLabel + "]");
+            Console.WriteLine("[MAIN at " + ((MovieClip)Buscar("MAIN")).currentFrameLabel + ", on stage: "
+                + string.Join(" ", MovieClipOverlayCameraBehaviour.instance.stage.children.Select(c => c.name)) + "]");
             Textos().ForEach(Console.WriteLine);
         }
     }

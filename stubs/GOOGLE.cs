@@ -1,7 +1,9 @@
 // Stand-in for the Google Play Games wrapper (GOOGLE): its leaderboard and achievement screens are
-// the service's and are not drawn. It keeps the scores reported to it and answers the best ones.
+// the service's and are not drawn, only logged. It keeps the scores reported to it and answers the
+// best ones.
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 
 public static class GOOGLE
 {
@@ -11,8 +13,8 @@ public static class GOOGLE
     public static bool logros;
 
     public static void reportaScore(string jugador, int score) { scores.Add(new KeyValuePair<string, int>(jugador, score)); }
-    public static void muestraScore(int cancion) { tablero = cancion; }
-    public static void muestraLogros() { logros = true; }
+    public static void muestraScore(int cancion) { tablero = cancion; Debug.Log("GOOGLE: leaderboard " + cancion); }
+    public static void muestraLogros() { logros = true; Debug.Log("GOOGLE: achievements"); }
 
     public static void pideScores(UniSwfControl control, int cuantos)
     {
