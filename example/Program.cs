@@ -70,7 +70,7 @@ public static class Program
     }
 
     // The stage is gone with the menu's scene.
-    static bool EnElEscenario(string nombre)
+    public static bool EnElEscenario(string nombre)
     {
         return MovieClipOverlayCameraBehaviour.instance && MovieClipOverlayCameraBehaviour.instance.stage.children.Any(c => c.name == nombre);
     }

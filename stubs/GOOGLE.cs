@@ -8,13 +8,10 @@ using UnityEngine;
 public static class GOOGLE
 {
     internal static List<KeyValuePair<string, int>> scores = new List<KeyValuePair<string, int>>();
-    // The board last shown (-1: all songs), and whether the achievements were shown.
-    public static int tablero;
-    public static bool logros;
 
     public static void reportaScore(string jugador, int score) { scores.Add(new KeyValuePair<string, int>(jugador, score)); }
-    public static void muestraScore(int cancion) { tablero = cancion; Debug.Log("GOOGLE: leaderboard " + cancion); }
-    public static void muestraLogros() { logros = true; Debug.Log("GOOGLE: achievements"); }
+    public static void muestraScore(int cancion) { Debug.Log("GOOGLE: leaderboard " + cancion); }
+    public static void muestraLogros() { Debug.Log("GOOGLE: achievements"); }
 
     public static void pideScores(UniSwfControl control, int cuantos)
     {

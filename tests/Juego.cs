@@ -19,8 +19,6 @@ static class Juego
         GOOGLE.scores.Clear();
         INAPP.pagar = false;
         ADMOB.videoListo = true;
-        ADMOB.banner = ADMOB.offerWall = GOOGLE.logros = false;
-        GOOGLE.tablero = 0;
         Application.loadedLevelName = null;
         AudioListener.volume = 1;
         Time.timeScale = 1;
@@ -56,7 +54,10 @@ static class Juego
     public static MovieClip Clip(string path) { return (MovieClip)Program.Buscar(path); }
     public static string Texto(string path) { return Clip(path).getChildByName<TextField>("texto").text; }
     public static string Etiqueta() { return Clip("MAIN").currentFrameLabel; }
-    public static bool EnEscena(string nombre) { return MovieClipOverlayCameraBehaviour.instance.stage.children.Any(c => c.name == nombre); }
+    public static bool EnEscena(string nombre) { return Program.EnElEscenario(nombre); }
     public static int Sonidos(string nombre) { return GameObject.Find(nombre).GetComponent<AudioSource>().veces; }
+    // The stand-ins log the services' calls: whether a line starting so was logged, and the last one.
+    public static bool Registrado(string inicio) { return Debug.registro.Any(l => l.StartsWith(inicio)); }
+    public static string Ultimo(string inicio) { return Debug.registro.LastOrDefault(l => l.StartsWith(inicio)); }
     public static string Precio(int categoria, int item) { return staticVars.precios_store[categoria, item].ToString(); }
 }

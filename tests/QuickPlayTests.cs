@@ -34,7 +34,7 @@ public class QuickPlayTests
         Assert.True(Clip("QUICKPLAY/info").visible);
         Assert.Equal(staticVars.nombreCanciones[8], Texto("QUICKPLAY/info/tituloSong"));
         Assert.Equal(8, staticVars.numCancion);
-        Assert.True(ADMOB.banner);
+        Assert.Equal("ADMOB: banner on", Ultimo("ADMOB: banner"));
     }
 
     [Fact]

@@ -31,10 +31,10 @@ public class RankingTests
     {
         Empezar();
         Toca("MAIN/opciones");
-        Assert.Equal(-1, GOOGLE.tablero);
+        Assert.Equal("GOOGLE: leaderboard -1", Ultimo("GOOGLE: leaderboard"));
         Toca("MAIN/logrosb");
-        Assert.True(GOOGLE.logros);
+        Assert.True(Registrado("GOOGLE: achievements"));
         Toca("MAIN/btn_3", "MAIN/panelOP/quickb", "QUICKPLAY/panel/p4/s1/t2/fondo", "QUICKPLAY/info/rankingb");
-        Assert.Equal(10, GOOGLE.tablero);
+        Assert.Equal("GOOGLE: leaderboard 10", Ultimo("GOOGLE: leaderboard"));
     }
 }

@@ -74,6 +74,6 @@ public class RewardsTests
     {
         Empezar();
         Toca("MAIN/coins");
-        Assert.True(ADMOB.offerWall);
+        Assert.True(Registrado("ADMOB: offer wall"));
     }
 }

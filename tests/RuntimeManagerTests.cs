@@ -8,8 +8,6 @@ using static Juego;
 
 public class RuntimeManagerTests
 {
-    static bool Registrado(string inicio) { return Debug.registro.Any(l => l.StartsWith(inicio)); }
-
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
