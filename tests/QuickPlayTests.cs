@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Juego;
@@ -67,6 +68,20 @@ public class QuickPlayTests
         Assert.False(EnEscena("QUICKPLAY"));
         Assert.True(Clip("MAIN/panelOP").visible);
         Assert.Equal("mainEND", Etiqueta());
+    }
+
+    [Fact]
+    public void OtraVisitaYOtraCancionNoRepitenLosBotones()
+    {
+        AbrirQuickPlay();
+        Toca("QUICKPLAY/btn_11", "MAIN/btn_3", "MAIN/panelOP/quickb");
+        int inicio = Debug.registro.Count;
+        Toca(Lista + "/p3/s2/t2/fondo", Lista + "/p7/s3/t2/fondo", "QUICKPLAY/info/rankingb", "QUICKPLAY/coins");
+        Assert.Equal(new[] { "el num 3 y la cancion 2", "ADMOB: banner on", "el num 7 y la cancion 3", "ADMOB: banner on",
+            "GOOGLE: leaderboard 21", "ADMOB: offer wall" }, Debug.registro.Skip(inicio));
+        Toca("QUICKPLAY/btn_11");
+        Assert.False(Clip("QUICKPLAY/info").visible);
+        Assert.True(EnEscena("QUICKPLAY"));
     }
 
     [Fact]

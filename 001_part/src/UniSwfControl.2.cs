@@ -239,15 +239,20 @@ public partial class UniSwfControl : MonoBehaviour {
 		bounds = new Rect(0, 118, stage.stageWidth, stage.stageHeight);
 		quickPlayMC.getChildByName<MovieClip>("btn_11").getChildByName<MovieClip>("t1").getChildByName<TextField>("texto").text=Textos.QUICKPLAY;
 		quickPlayMC.getChildByName<MovieClip>("coins").getChildByName<MovieClip>("t1").getChildByName<TextField>("texto").text=PlayerPrefs.GetInt("COINS").ToString();
+		quickPlayMC.getChildByName<MovieClip>("coins").removeEventListener(MouseEvent.MOUSE_DOWN, clickOfferWall);
 		quickPlayMC.getChildByName<MovieClip>("coins").addEventListener(MouseEvent.MOUSE_DOWN, clickOfferWall);
 		quickPlayMC.getChildByName<MovieClip>("btn_11").getChildByName<TextField>("texto").text=Textos.BACK;
 		// The MOUSE_UP listeners are cleared because this button is reused, and back is bound to
-		// CLICK so it is not added again on each visit.
+		// CLICK; each visit removes it before adding it, so it runs once a tap.
 		quickPlayMC.getChildByName<MovieClip>("btn_11").removeAllEventListeners(MouseEvent.MOUSE_UP);
+		quickPlayMC.getChildByName<MovieClip>("btn_11").removeEventListener(MouseEvent.CLICK, backQuickPlay);
 		quickPlayMC.getChildByName<MovieClip>("btn_11").addEventListener(MouseEvent.CLICK, backQuickPlay);
 		MovieClip panel=quickPlayMC.getChildByName<MovieClip>("panel");
 		MovieClip panelInfoQuick=quickPlayMC.getChildByName<MovieClip>("info");
 		panelInfoQuick.visible=false;
+		panel.removeEventListener(MouseEvent.MOUSE_DOWN,empezarPanel);
+		panel.removeEventListener(MouseEvent.MOUSE_UP,dejarPanel);
+		panel.removeEventListener(CEvent.ENTER_FRAME,moverPanel);
 		panel.addEventListener(MouseEvent.MOUSE_DOWN,empezarPanel);
 		panel.addEventListener(MouseEvent.MOUSE_UP,dejarPanel);
 		panel.addEventListener(CEvent.ENTER_FRAME,moverPanel);
@@ -263,6 +268,7 @@ public partial class UniSwfControl : MonoBehaviour {
 				if(cancionitems<10){
 					numerito="0"+cancionitems;
 				}
+				panel.getChildByName<MovieClip>("p"+(j+1)).getChildByName<MovieClip>("s"+(i+1)).removeEventListener ( MouseEvent.MOUSE_UP, clickCancion);
 				panel.getChildByName<MovieClip>("p"+(j+1)).getChildByName<MovieClip>("s"+(i+1)).addEventListener ( MouseEvent.MOUSE_UP, clickCancion);
 				panel.getChildByName<MovieClip>("p"+(j+1)).getChildByName<MovieClip>("s"+(i+1)).getChildByName<MovieClip>("t1").getChildByName<TextField>("texto").text=numerito;
 				cancionitems++;
@@ -304,14 +310,20 @@ public partial class UniSwfControl : MonoBehaviour {
 		panelInfoQuick.getChildByName<MovieClip>("tituloSong").getChildByName<TextField>("texto").text=b.getChildByName<MovieClip>("t2").getChildByName<TextField>("texto").text;
 		panelInfoQuick.getChildByName<MovieClip>("upgrades").getChildByName<TextField>("texto").text=Textos.UPGRADE;
 		
-		// These listeners are added on every song tap and never removed here, so the same handler
-		// can end up attached more than once to each button.
+		// These listeners are added on every song tap, so each is removed first to stay attached
+		// once to its button.
+		panelInfoQuick.getChildByName<MovieClip>("upgrades").removeEventListener(MouseEvent.MOUSE_UP,store);
+		panelInfoQuick.getChildByName<MovieClip>("playb").removeEventListener(MouseEvent.MOUSE_UP,playQuickSong);
+		panelInfoQuick.getChildByName<MovieClip>("videob").removeEventListener(MouseEvent.MOUSE_UP,playVideoAd);
 		panelInfoQuick.getChildByName<MovieClip>("upgrades").addEventListener(MouseEvent.MOUSE_UP,store);
 		panelInfoQuick.getChildByName<MovieClip>("playb").addEventListener(MouseEvent.MOUSE_UP,playQuickSong);
 		panelInfoQuick.getChildByName<MovieClip>("videob").addEventListener(MouseEvent.MOUSE_UP,playVideoAd);
 		// Maps pack and slot to a global song number with three songs per pack, e.g. pack 3, slot
 		// 2 gives 2 + 2*3 = 8, in the range 1..21.
 		staticVars.numCancion=(cancion)+((paquete-1)*3);
+		panelInfoQuick.getChildByName<MovieClip>("rankingb").removeEventListener(MouseEvent.MOUSE_DOWN,clickRankingEsp);
+		panelInfoQuick.getChildByName<MovieClip>("btn_10").getChildByName<MovieClip>("guitarb").removeEventListener(MouseEvent.MOUSE_UP,storeGuitars);
+		panelInfoQuick.getChildByName<MovieClip>("btn_10").getChildByName<MovieClip>("characterb").removeEventListener(MouseEvent.MOUSE_UP,storeCharacters);
 		panelInfoQuick.getChildByName<MovieClip>("rankingb").addEventListener(MouseEvent.MOUSE_DOWN,clickRankingEsp);
 		panelInfoQuick.getChildByName<MovieClip>("btn_10").getChildByName<MovieClip>("guitarb").addEventListener(MouseEvent.MOUSE_UP,storeGuitars);
 		panelInfoQuick.getChildByName<MovieClip>("btn_10").getChildByName<MovieClip>("characterb").addEventListener(MouseEvent.MOUSE_UP,storeCharacters);
