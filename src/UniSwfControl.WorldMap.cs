@@ -14,17 +14,17 @@ public partial class UniSwfControl : MonoBehaviour
         /// </summary>
         private void poneStatPanel(int mapa, MovieClip mc)
 		{
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s1")).getChildByName<MovieClip>("t1")).getChildByName<TextField>("texto").text = String.Concat(mapa*3-2);
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s2")).getChildByName<MovieClip>("t1")).getChildByName<TextField>("texto").text = String.Concat(mapa*3-1);
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s3")).getChildByName<MovieClip>("t1")).getChildByName<TextField>("texto").text = String.Concat(mapa*3);    
+		mc.getChildByName<MovieClip>("s1").getChildByName<MovieClip>("t1").getChildByName<TextField>("texto").text = String.Concat(mapa*3-2);
+		mc.getChildByName<MovieClip>("s2").getChildByName<MovieClip>("t1").getChildByName<TextField>("texto").text = String.Concat(mapa*3-1);
+		mc.getChildByName<MovieClip>("s3").getChildByName<MovieClip>("t1").getChildByName<TextField>("texto").text = String.Concat(mapa*3);    
 
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s1")).getChildByName<MovieClip>("t2")).getChildByName<TextField>("texto").text = staticVars.nombreCanciones[mapa*3-2];
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s2")).getChildByName<MovieClip>("t2")).getChildByName<TextField>("texto").text = staticVars.nombreCanciones[mapa*3-1];
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s3")).getChildByName<MovieClip>("t2")).getChildByName<TextField>("texto").text = 	staticVars.nombreCanciones[mapa*3];    
+		mc.getChildByName<MovieClip>("s1").getChildByName<MovieClip>("t2").getChildByName<TextField>("texto").text = staticVars.nombreCanciones[mapa*3-2];
+		mc.getChildByName<MovieClip>("s2").getChildByName<MovieClip>("t2").getChildByName<TextField>("texto").text = staticVars.nombreCanciones[mapa*3-1];
+		mc.getChildByName<MovieClip>("s3").getChildByName<MovieClip>("t2").getChildByName<TextField>("texto").text = 	staticVars.nombreCanciones[mapa*3];    
 				
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s1")).getChildByName<MovieClip>("t3")).getChildByName<TextField>("texto").text = Textos.MAX_SCORE;
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s2")).getChildByName<MovieClip>("t3")).getChildByName<TextField>("texto").text = Textos.MAX_SCORE;
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s3")).getChildByName<MovieClip>("t3")).getChildByName<TextField>("texto").text = Textos.MAX_SCORE; 
+		mc.getChildByName<MovieClip>("s1").getChildByName<MovieClip>("t3").getChildByName<TextField>("texto").text = Textos.MAX_SCORE;
+		mc.getChildByName<MovieClip>("s2").getChildByName<MovieClip>("t3").getChildByName<TextField>("texto").text = Textos.MAX_SCORE;
+		mc.getChildByName<MovieClip>("s3").getChildByName<MovieClip>("t3").getChildByName<TextField>("texto").text = Textos.MAX_SCORE; 
 
 
 		// Records are keyed by difficulty plus a per-mode name plus the song number. Any tipoPlay
@@ -37,18 +37,18 @@ public partial class UniSwfControl : MonoBehaviour
 		mc.getChildByName<MovieClip>("s2").gotoAndStop(PlayerPrefs.GetInt(staticVars.dificultad+"EstrellasS"+(mapa*3-1))+1);
 		mc.getChildByName<MovieClip>("s3").gotoAndStop(PlayerPrefs.GetInt(staticVars.dificultad+"EstrellasS"+(mapa*3))+1); 
 
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s1")).getChildByName<MovieClip>("t4")).getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreS"+(mapa*3-2))).ToString();
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s2")).getChildByName<MovieClip>("t4")).getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreS"+(mapa*3-1))).ToString();
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s3")).getChildByName<MovieClip>("t4")).getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreS"+(mapa*3))).ToString();   
+		mc.getChildByName<MovieClip>("s1").getChildByName<MovieClip>("t4").getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreS"+(mapa*3-2))).ToString();
+		mc.getChildByName<MovieClip>("s2").getChildByName<MovieClip>("t4").getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreS"+(mapa*3-1))).ToString();
+		mc.getChildByName<MovieClip>("s3").getChildByName<MovieClip>("t4").getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreS"+(mapa*3))).ToString();   
 	}else{
 		// Same frame rule as the play branch, but it reads the "SQ" star keys.
 		mc.getChildByName<MovieClip>("s1").gotoAndStop(PlayerPrefs.GetInt(staticVars.dificultad+"EstrellasSQ"+(mapa*3-2))+1);
 		mc.getChildByName<MovieClip>("s2").gotoAndStop(PlayerPrefs.GetInt(staticVars.dificultad+"EstrellasSQ"+(mapa*3-1))+1);
 		mc.getChildByName<MovieClip>("s3").gotoAndStop(PlayerPrefs.GetInt(staticVars.dificultad+"EstrellasSQ"+(mapa*3))+1); 
 
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s1")).getChildByName<MovieClip>("t4")).getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreSQ"+(mapa*3-2))).ToString();
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s2")).getChildByName<MovieClip>("t4")).getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreSQ"+(mapa*3-1))).ToString();
-		((MovieClip)((MovieClip)mc.getChildByName<MovieClip>("s3")).getChildByName<MovieClip>("t4")).getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreSQ"+(mapa*3))).ToString();   
+		mc.getChildByName<MovieClip>("s1").getChildByName<MovieClip>("t4").getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreSQ"+(mapa*3-2))).ToString();
+		mc.getChildByName<MovieClip>("s2").getChildByName<MovieClip>("t4").getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreSQ"+(mapa*3-1))).ToString();
+		mc.getChildByName<MovieClip>("s3").getChildByName<MovieClip>("t4").getChildByName<TextField>("texto").text = (PlayerPrefs.GetInt(staticVars.dificultad+"ScoreSQ"+(mapa*3))).ToString();   
 	}
 
 }
@@ -62,24 +62,24 @@ public partial class UniSwfControl : MonoBehaviour
 			// The back button is looked up here, and its MOUSE_UP listeners are cleared further
 			// down before volverWmap is attached. Whatever it did on the previous screen therefore
 			// no longer fires.
-			backWmap=((MovieClip)MainMC).getChildByName<MovieClip>("btn_11");
-			((MovieClip)backWmap).getChildByName<TextField>("texto").text= Textos.BACK;
-			((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_11")).getChildByName<MovieClip>("t1").getChildByName<TextField>("texto").text=Textos.WORLD_MAP;
-			((MovieClip)MainMC).getChildByName<MovieClip>("upgrades").getChildByName<TextField>("texto").text=Textos.GET_UPGRADES;
-			((MovieClip)MainMC).getChildByName<MovieClip>("upgrades").addEventListener(MouseEvent.MOUSE_UP, store);
-			((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_10")).getChildByName<MovieClip>("guitarb").addEventListener(MouseEvent.MOUSE_UP,storeGuitars);
-			((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_10")).getChildByName<MovieClip>("characterb").addEventListener(MouseEvent.MOUSE_UP,storeCharacters);
-			((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("rankingb")).addEventListener(MouseEvent.MOUSE_DOWN,clickRanking);
+			backWmap=MainMC.getChildByName<MovieClip>("btn_11");
+			backWmap.getChildByName<TextField>("texto").text= Textos.BACK;
+			MainMC.getChildByName<MovieClip>("btn_11").getChildByName<MovieClip>("t1").getChildByName<TextField>("texto").text=Textos.WORLD_MAP;
+			MainMC.getChildByName<MovieClip>("upgrades").getChildByName<TextField>("texto").text=Textos.GET_UPGRADES;
+			MainMC.getChildByName<MovieClip>("upgrades").addEventListener(MouseEvent.MOUSE_UP, store);
+			MainMC.getChildByName<MovieClip>("btn_10").getChildByName<MovieClip>("guitarb").addEventListener(MouseEvent.MOUSE_UP,storeGuitars);
+			MainMC.getChildByName<MovieClip>("btn_10").getChildByName<MovieClip>("characterb").addEventListener(MouseEvent.MOUSE_UP,storeCharacters);
+			MainMC.getChildByName<MovieClip>("rankingb").addEventListener(MouseEvent.MOUSE_DOWN,clickRanking);
 			// The store items are filled before the song panel. Both read children of MainMC on
 			// its current frame, so that frame must already hold "upgrades" and "btn_x".
 			updateitemsStore("upgrades",MainMC);
 			// The same mapa value chooses the texts here and the handlers in the switch below.
 			// Both must agree for each song clip to start the song it displays.
-			poneStatPanel(mapa,(MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"));
+			poneStatPanel(mapa,MainMC.getChildByName<MovieClip>("btn_x"));
 
-			((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_11")).removeAllEventListeners(MouseEvent.MOUSE_UP);
-			((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_11")).addEventListener(MouseEvent.MOUSE_UP, volverWmap);
-			((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_11")).getChildByName<TextField>("texto").text= Textos.BACK;
+			MainMC.getChildByName<MovieClip>("btn_11").removeAllEventListeners(MouseEvent.MOUSE_UP);
+			MainMC.getChildByName<MovieClip>("btn_11").addEventListener(MouseEvent.MOUSE_UP, volverWmap);
+			MainMC.getChildByName<MovieClip>("btn_11").getChildByName<TextField>("texto").text= Textos.BACK;
 			
 			
 		// The flag is set before the song handlers are attached, while still inside the guard.
@@ -91,52 +91,52 @@ public partial class UniSwfControl : MonoBehaviour
 		switch(mapa){
 			// Songs 1 to 3.
 			case 1:
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).addEventListener(MouseEvent.MOUSE_UP, playS1);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).addEventListener(MouseEvent.MOUSE_UP, playS2);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).addEventListener(MouseEvent.MOUSE_UP, playS3);  
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").addEventListener(MouseEvent.MOUSE_UP, playS1);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").addEventListener(MouseEvent.MOUSE_UP, playS2);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").addEventListener(MouseEvent.MOUSE_UP, playS3);  
 			break;
 				
 			// Songs 4 to 6.
 			case 2:
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).addEventListener(MouseEvent.MOUSE_UP, playS4);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).addEventListener(MouseEvent.MOUSE_UP, playS5);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).addEventListener(MouseEvent.MOUSE_UP, playS6);  
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").addEventListener(MouseEvent.MOUSE_UP, playS4);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").addEventListener(MouseEvent.MOUSE_UP, playS5);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").addEventListener(MouseEvent.MOUSE_UP, playS6);  
 			break;
 			// Songs 7 to 9.
 			case 3:
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).addEventListener(MouseEvent.MOUSE_UP, playS7);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).addEventListener(MouseEvent.MOUSE_UP, playS8);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).addEventListener(MouseEvent.MOUSE_UP, playS9);  
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").addEventListener(MouseEvent.MOUSE_UP, playS7);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").addEventListener(MouseEvent.MOUSE_UP, playS8);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").addEventListener(MouseEvent.MOUSE_UP, playS9);  
 			break;
 			// Songs 10 to 12.
 			case 4:
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).addEventListener(MouseEvent.MOUSE_UP, playS10);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).addEventListener(MouseEvent.MOUSE_UP, playS11);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).addEventListener(MouseEvent.MOUSE_UP, playS12);  
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").addEventListener(MouseEvent.MOUSE_UP, playS10);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").addEventListener(MouseEvent.MOUSE_UP, playS11);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").addEventListener(MouseEvent.MOUSE_UP, playS12);  
 			break;
 			// Songs 13 to 15.
 			case 5:
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).addEventListener(MouseEvent.MOUSE_UP, playS13);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).addEventListener(MouseEvent.MOUSE_UP, playS14);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).addEventListener(MouseEvent.MOUSE_UP, playS15);  
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").addEventListener(MouseEvent.MOUSE_UP, playS13);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").addEventListener(MouseEvent.MOUSE_UP, playS14);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").addEventListener(MouseEvent.MOUSE_UP, playS15);  
 			break;
 			// Songs 16 to 18.
 			case 6:
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).addEventListener(MouseEvent.MOUSE_UP, playS16);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).addEventListener(MouseEvent.MOUSE_UP, playS17);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).addEventListener(MouseEvent.MOUSE_UP, playS18);  
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").addEventListener(MouseEvent.MOUSE_UP, playS16);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").addEventListener(MouseEvent.MOUSE_UP, playS17);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").addEventListener(MouseEvent.MOUSE_UP, playS18);  
 			break;
 			// Songs 19 to 21.
 			case 7:
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).addEventListener(MouseEvent.MOUSE_UP, playS19);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).addEventListener(MouseEvent.MOUSE_UP, playS20);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).addEventListener(MouseEvent.MOUSE_UP, playS21);  
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").addEventListener(MouseEvent.MOUSE_UP, playS19);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").addEventListener(MouseEvent.MOUSE_UP, playS20);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").addEventListener(MouseEvent.MOUSE_UP, playS21);  
 			break;
 			// Songs 22 to 24.
 			case 8:
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).addEventListener(MouseEvent.MOUSE_UP, playS22);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).addEventListener(MouseEvent.MOUSE_UP, playS23);
-				((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).addEventListener(MouseEvent.MOUSE_UP, playS24);  
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").addEventListener(MouseEvent.MOUSE_UP, playS22);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").addEventListener(MouseEvent.MOUSE_UP, playS23);
+				MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").addEventListener(MouseEvent.MOUSE_UP, playS24);  
 			break;
 			}
 			}
@@ -175,38 +175,38 @@ public partial class UniSwfControl : MonoBehaviour
 		// returns null when none exists, and the call would then throw before any listener is
 		// removed.
 		GameObject.Find("selectSound").GetComponent<AudioSource>().Play();
-		((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_11")).removeEventListener(MouseEvent.MOUSE_UP, volverWmap);
+		MainMC.getChildByName<MovieClip>("btn_11").removeEventListener(MouseEvent.MOUSE_UP, volverWmap);
 		
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).removeEventListener(MouseEvent.MOUSE_UP, playS1);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).removeEventListener(MouseEvent.MOUSE_UP, playS2);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).removeEventListener(MouseEvent.MOUSE_UP, playS3);   
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").removeEventListener(MouseEvent.MOUSE_UP, playS1);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").removeEventListener(MouseEvent.MOUSE_UP, playS2);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").removeEventListener(MouseEvent.MOUSE_UP, playS3);   
 
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).removeEventListener(MouseEvent.MOUSE_UP, playS4);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).removeEventListener(MouseEvent.MOUSE_UP, playS5);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).removeEventListener(MouseEvent.MOUSE_UP, playS6);   
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").removeEventListener(MouseEvent.MOUSE_UP, playS4);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").removeEventListener(MouseEvent.MOUSE_UP, playS5);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").removeEventListener(MouseEvent.MOUSE_UP, playS6);   
 
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).removeEventListener(MouseEvent.MOUSE_UP, playS7);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).removeEventListener(MouseEvent.MOUSE_UP, playS8);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).removeEventListener(MouseEvent.MOUSE_UP, playS9);  
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").removeEventListener(MouseEvent.MOUSE_UP, playS7);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").removeEventListener(MouseEvent.MOUSE_UP, playS8);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").removeEventListener(MouseEvent.MOUSE_UP, playS9);  
 
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).removeEventListener(MouseEvent.MOUSE_UP, playS10);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).removeEventListener(MouseEvent.MOUSE_UP, playS11);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).removeEventListener(MouseEvent.MOUSE_UP, playS12);   
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").removeEventListener(MouseEvent.MOUSE_UP, playS10);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").removeEventListener(MouseEvent.MOUSE_UP, playS11);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").removeEventListener(MouseEvent.MOUSE_UP, playS12);   
 
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).removeEventListener(MouseEvent.MOUSE_UP, playS13);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).removeEventListener(MouseEvent.MOUSE_UP, playS14);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).removeEventListener(MouseEvent.MOUSE_UP, playS15);   
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").removeEventListener(MouseEvent.MOUSE_UP, playS13);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").removeEventListener(MouseEvent.MOUSE_UP, playS14);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").removeEventListener(MouseEvent.MOUSE_UP, playS15);   
 
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).removeEventListener(MouseEvent.MOUSE_UP, playS16);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).removeEventListener(MouseEvent.MOUSE_UP, playS17);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).removeEventListener(MouseEvent.MOUSE_UP, playS18);   
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").removeEventListener(MouseEvent.MOUSE_UP, playS16);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").removeEventListener(MouseEvent.MOUSE_UP, playS17);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").removeEventListener(MouseEvent.MOUSE_UP, playS18);   
 
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).removeEventListener(MouseEvent.MOUSE_UP, playS19);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).removeEventListener(MouseEvent.MOUSE_UP, playS20);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).removeEventListener(MouseEvent.MOUSE_UP, playS21);   
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").removeEventListener(MouseEvent.MOUSE_UP, playS19);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").removeEventListener(MouseEvent.MOUSE_UP, playS20);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").removeEventListener(MouseEvent.MOUSE_UP, playS21);   
 
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s1")).removeEventListener(MouseEvent.MOUSE_UP, playS22);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s2")).removeEventListener(MouseEvent.MOUSE_UP, playS23);
-		((MovieClip)((MovieClip)((MovieClip)((MovieClip)MainMC).getChildByName<MovieClip>("btn_x"))).getChildByName<MovieClip>("s3")).removeEventListener(MouseEvent.MOUSE_UP, playS24);  
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s1").removeEventListener(MouseEvent.MOUSE_UP, playS22);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s2").removeEventListener(MouseEvent.MOUSE_UP, playS23);
+		MainMC.getChildByName<MovieClip>("btn_x").getChildByName<MovieClip>("s3").removeEventListener(MouseEvent.MOUSE_UP, playS24);  
 		}
 }
