@@ -442,48 +442,36 @@ public partial class UniSwfControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Picks the smallest coin pack that covers the shortfall (faltan = price - COINS). The pack
-    /// tiers are 6000, 25000, 75000, 170000, 400000 and 900000. For example, a shortfall of 7000
-    /// picks pack 1 (25000).
+    /// Picks the smallest coin pack that covers the shortfall (faltan = price - COINS), by the coins
+    /// of the packs in coinsPacks. For example, a shortfall of 7000 picks pack 1 (25000).
     /// </summary>
     void mensajeCoins(int c)
     {
         int faltan = c - PlayerPrefs.GetInt("COINS");
-        int sefueFalto = 6000;
-        if (6000 - faltan >= 0)
+        if (coinsPacks[0] - faltan >= 0)
         {
-            sefueFalto = 6000;
             elpackqueSirve = 0;
         }
-        else if (25000 - faltan >= 0)
+        else if (coinsPacks[1] - faltan >= 0)
         {
-            sefueFalto = 25000;
             elpackqueSirve = 1;
         }
-        else if (75000 - faltan >= 0)
+        else if (coinsPacks[2] - faltan >= 0)
         {
-            sefueFalto = 75000;
             elpackqueSirve = 2;
         }
-        else if (170000 - faltan >= 0)
+        else if (coinsPacks[3] - faltan >= 0)
         {
-            sefueFalto = 170000;
             elpackqueSirve =3;
         }
-        else if (400000 - faltan >= 0)
+        else if (coinsPacks[4] - faltan >= 0)
         {
-            sefueFalto = 400000;
             elpackqueSirve = 4;
         }
-        else if (900000 - faltan >= 0)
+        else if (coinsPacks[5] - faltan >= 0)
         {
-            sefueFalto = 900000;
             elpackqueSirve = 5;
         }
-
-        // Pack index n is shown in store slot n + 1, which is why the price is read from column
-        // elpackqueSirve + 1 of category 5.
-        float precio = staticVars.precios_store[5,elpackqueSirve+1];
 
         string mensajeA = Textos.YOU_NEED + faltan + Textos.MORE_COINS;
         MainMC.getChildByName<MovieClip>("faltanCoins").getChildByName<MovieClip>("descripcionItem").visible = true;
