@@ -112,7 +112,7 @@ public partial class UniSwfControl : MonoBehaviour {
 			newGame=MainMC.getChildByName<MovieClip>("btn_1");
 			newGame.getChildByName<MovieClip>("t1").getChildByName<TextField>("texto").text=Textos.PLAY;
 			yuisy=MainMC.getChildByName<MovieClip>("btn_2");
-			ranking=MainMC.getChildByName<MovieClip>("btn_3");
+			options=MainMC.getChildByName<MovieClip>("btn_3");
 			Store=MainMC.getChildByName<MovieClip>("btn_4");
 			Debug.LogError("TOY ACAP");
 			// There are three Facebook states: never connected shows the reward amount, connected
@@ -139,7 +139,7 @@ public partial class UniSwfControl : MonoBehaviour {
 			MainMC.getChildByName<MovieClip>("logrosb").addEventListener(MouseEvent.MOUSE_DOWN, clickLogros);
 			newGame.addEventListener(MouseEvent.MOUSE_UP, NewGame);
 			yuisy.addEventListener(MouseEvent.MOUSE_UP, Yuisy);
-			ranking.addEventListener(MouseEvent.MOUSE_UP, MostrarOpciones);
+			options.addEventListener(MouseEvent.MOUSE_UP, MostrarOpciones);
 			Store.addEventListener(MouseEvent.MOUSE_UP, store);
 			eventosAgregados=true;
 			MainMC.play();

@@ -7,7 +7,7 @@ public partial class UniSwfControl : MonoBehaviour {
 
 	private Stage stage;
 	private MovieClip MainMC,hud,quickPlayMC,aboutMC,freeBoosterMC,infoMC;
-	private MovieClip newGame,yuisy,ranking,Store,backWmap;
+	private MovieClip newGame,yuisy,options,Store,backWmap;
 	private Transform ElSkinActual;
 	private Rect bounds;
 	private bool eventosAgregados,enranking,enStore,opcionesAgregadas,arrastrando,posibleTouch;
