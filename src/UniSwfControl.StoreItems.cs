@@ -81,12 +81,12 @@ public partial class UniSwfControl : MonoBehaviour {
     }
 
     /// <summary>
-    /// Fills one stat card named zz: u1 shows the percentage bonus d, u2 the count bonus f, u3 the
-    /// extra seconds. e starts at a base of 10 so only the part above 10 is shown. For example,
-    /// guitar 12 with amplificador1 and pedal2 gives d = .25 + .03 = .28 ("28%"), f = 5 and e = 10
-    /// + 4 + 4 = 18 ("8s").
+    /// Fills the stat card named tarjeta: u1 shows the percentage bonus d, u2 the count bonus f,
+    /// u3 the extra seconds. e starts at a base of 10 so only the part above 10 is shown. For
+    /// example, guitar 12 with amplificador1 and pedal2 gives d = .25 + .03 = .28 ("28%"), f = 5
+    /// and e = 10 + 4 + 4 = 18 ("8s").
     /// </summary>
-    void updateitemsStore(string zz, MovieClip mc) {
+    void updateitemsStore(string tarjeta, MovieClip mc) {
         float d = 0;
         int e = 10;
         int f = 0;
@@ -155,26 +155,26 @@ public partial class UniSwfControl : MonoBehaviour {
 
         // All three cards are made visible again first, so a card hidden for a previous guitar
         // doesn't stay hidden.
-        mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u1").visible = true;
-        mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u2").visible = true;
-        mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u3").visible = true;
+        mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u1").visible = true;
+        mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u2").visible = true;
+        mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u3").visible = true;
 
         if (d == 0) {
-            mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u1").visible = false;
+            mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u1").visible = false;
         } else {
-            mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u1").getChildByName<TextField>("texto").text = (d * 100).ToString() + "%";
+            mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u1").getChildByName<TextField>("texto").text = (d * 100).ToString() + "%";
         }
         
         if (f == 0) {
-            mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u2").visible = false;
+            mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u2").visible = false;
         } else {
-            mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u2").getChildByName<TextField>("texto").text = f.ToString();
+            mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u2").getChildByName<TextField>("texto").text = f.ToString();
         }
         // The test is against the base of 10, not 0, because e never starts below 10.
         if (e <= 10) {
-            mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u3").visible = false;
+            mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u3").visible = false;
         } else {
-            mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u3").getChildByName<TextField>("texto").text = (e - 10).ToString() + "s";
+            mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u3").getChildByName<TextField>("texto").text = (e - 10).ToString() + "s";
         }
 
 		//dibujo CANTIDADES
@@ -204,26 +204,26 @@ public partial class UniSwfControl : MonoBehaviour {
 		
 		// Badges are hidden before being re-shown, so counts from a previous call don't linger
 		// when the new count is 0.
-		mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u1").getChildByName<MovieClip>("cantidad").visible=false;
-		mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u2").getChildByName<MovieClip>("cantidad").visible=false;
-		mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u3").getChildByName<MovieClip>("cantidad").visible=false;
+		mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u1").getChildByName<MovieClip>("cantidad").visible=false;
+		mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u2").getChildByName<MovieClip>("cantidad").visible=false;
+		mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u3").getChildByName<MovieClip>("cantidad").visible=false;
 
 		// Badge pairs: amplifiers go on u1, picks (pua) on u2, pedals on u3. Each one shown also
 		// forces its card visible.
 		if(cantX!=0){
-			mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u1").visible=true;
-			mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u1").getChildByName<MovieClip>("cantidad").visible=true;
-			mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u1").getChildByName<MovieClip>("cantidad").getChildByName<TextField>("texto").text=cantX.ToString();
+			mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u1").visible=true;
+			mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u1").getChildByName<MovieClip>("cantidad").visible=true;
+			mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u1").getChildByName<MovieClip>("cantidad").getChildByName<TextField>("texto").text=cantX.ToString();
 		}
 		if(cantRapidez!=0){
-			mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u2").visible=true;
-			mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u2").getChildByName<MovieClip>("cantidad").visible=true;
-			mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u2").getChildByName<MovieClip>("cantidad").getChildByName<TextField>("texto").text=cantRapidez.ToString();
+			mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u2").visible=true;
+			mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u2").getChildByName<MovieClip>("cantidad").visible=true;
+			mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u2").getChildByName<MovieClip>("cantidad").getChildByName<TextField>("texto").text=cantRapidez.ToString();
 		}
 		if(cantTiempo!=0){
-			mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u3").visible=true;
-			mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u3").getChildByName<MovieClip>("cantidad").visible=true;
-			mc.getChildByName<MovieClip>(zz).getChildByName<MovieClip>("u3").getChildByName<MovieClip>("cantidad").getChildByName<TextField>("texto").text=cantTiempo.ToString();
+			mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u3").visible=true;
+			mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u3").getChildByName<MovieClip>("cantidad").visible=true;
+			mc.getChildByName<MovieClip>(tarjeta).getChildByName<MovieClip>("u3").getChildByName<MovieClip>("cantidad").getChildByName<TextField>("texto").text=cantTiempo.ToString();
 		}
     }
 
