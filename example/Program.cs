@@ -108,7 +108,7 @@ public static class Program
     }
 
     // The visible texts on the stage, as "path: text".
-    public static List<string> Textos()
+    public static List<string> TextosVisibles()
     {
         var textos = new List<string>();
         Recorrer(MovieClipOverlayCameraBehaviour.instance.stage, "", textos);
@@ -133,7 +133,7 @@ public static class Program
         {
             Console.WriteLine("[MAIN at " + ((MovieClip)Buscar("MAIN")).currentFrameLabel + ", on stage: "
                 + string.Join(" ", MovieClipOverlayCameraBehaviour.instance.stage.children.Select(c => c.name)) + "]");
-            Textos().ForEach(Console.WriteLine);
+            TextosVisibles().ForEach(Console.WriteLine);
         }
     }
 }
